@@ -44,7 +44,7 @@ public class SoundMixerControls : MonoBehaviour
     }
 
     //update vars
-    void ApplySoundOptions()
+    public void ApplySoundOptions()
     {
         PlayerPrefs.SetFloat("musicVolume", musicVolume);
         // The mixer gets the value read back from PlayerPrefs, so mixer and prefs match after this
