@@ -20,9 +20,8 @@ public class Health_Pickup : MonoBehaviour//health item script
                 other.gameObject.GetComponent<PlayerResources>().DisplayHealth(); //displays player health
                 Destroy(gameObject);
             }
-            // This check runs after healing, so with canBePickedAtMax a pickup that just filled
-            // health to max also adds 1 overheal and plays both sounds.
-            if (other.gameObject.GetComponent<PlayerResources>().health >= other.gameObject.GetComponent<PlayerResources>().maxHealth && canBePickedAtMax)
+            // Only a player already at max gets the overheal, and only with canBePickedAtMax.
+            else if (other.gameObject.GetComponent<PlayerResources>().health >= other.gameObject.GetComponent<PlayerResources>().maxHealth && canBePickedAtMax)
             {
                 other.gameObject.GetComponent<Player_Audio_Manager>().PlayMedkitOverhealSound();
                 other.gameObject.GetComponent<PlayerResources>().health += 1;

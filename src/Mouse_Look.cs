@@ -11,9 +11,9 @@ public class Mouse_Look : MonoBehaviour //camera
     {
         Cursor.lockState = CursorLockMode.Locked; //cursor is locked to center of screen
         Cursor.visible = false; //and invisible
-        // Replaces the inspector default with the saved value; a key that was never saved reads 0,
-        // which stops looking until Mouse_Sensitivity stores 150.
-        mouseSensitivity = PlayerPrefs.GetFloat("mouseSensitivity");
+        // Replaces the inspector default with the saved value; a key that was never saved reads 150,
+        // the value Mouse_Sensitivity stores for an unset sensitivity.
+        mouseSensitivity = PlayerPrefs.GetFloat("mouseSensitivity", 150f);
     }
 
     // Update is called once per frame
