@@ -59,7 +59,7 @@ namespace UnityEngine
         public bool activeSelf = true;
         internal List<Component> components = new List<Component>();
 
-        public GameObject(string name = "GameObject") //new into the active scene
+        public GameObject(string name) //new into the active scene
         {
             this.name = name;
             transform = AddComponent<Transform>();
@@ -92,7 +92,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
     }
 
