@@ -14,6 +14,13 @@ public class Weapon_Manager : MonoBehaviour
     public GameObject[] bullets; //one bullet per weapon, in key order
     public float[] bulletDamage = { 20f, 60f, 15f, 100f, 80f }; //damage per weapon, in key order
     int selectedWeapon = -1; //no weapon yet
+    PlayerResources playerResources;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        playerResources = GameObject.Find("Player").GetComponent<PlayerResources>();
+    }
 
     // Update is called once per frame
     void Update()
@@ -26,7 +33,6 @@ public class Weapon_Manager : MonoBehaviour
                 selectedWeapon = i;
             }
         }
-        PlayerResources playerResources = GameObject.Find("Player").GetComponent<PlayerResources>();
         if (Input.GetButtonDown("Fire1") && selectedWeapon >= 0 && playerResources.ammo > 0)
         {
             playerResources.ammo -= 1; //uses one ammo
