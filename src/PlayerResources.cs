@@ -74,6 +74,7 @@ public class PlayerResources : MonoBehaviour //focuses on health ammo time
 
     public void TakeDamage(float damage) //tells player how much damage to take
     {
+        if (isDead) return; //a dead player takes no more hits
         health -= damage;
         gameObject.GetComponent<Player_Audio_Manager>().PlayGruntSound(); //plays a sound
         if (health <= 0F)

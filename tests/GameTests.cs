@@ -264,6 +264,9 @@ public class GameTests
         Player.TakeDamage(100f);
         Assert.Equal("Your time was: 0:02\nA new highscore!", Text("DeathText"));
         Assert.Equal(2f, PlayerPrefs.GetFloat("HighScoreTown"));
+        Sounds.grunt.isPlaying = false;
+        Player.TakeDamage(10f); //a bullet still in flight
+        Assert.False(Sounds.grunt.isPlaying);
         Game.Step("0.5 Vertical=1");
         Assert.InRange(Find("Player").transform.position.z, -0.01f, 0.01f);
         Assert.Null(Find("WeaponManager"));
